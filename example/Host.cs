@@ -131,7 +131,7 @@ public class Host {
 				break;
 			case "back": Input.down = KeyCode.Escape; break;
 			case "wait":
-				for (int i = 1; i < Math.Round(float.Parse(arg) / 0.02f); i++) {
+				for (int i = 1; i < MonoBehaviour.Frames(float.Parse(arg)); i++) {
 					MonoBehaviour.Frame();
 				}
 				break;

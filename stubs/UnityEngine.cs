@@ -30,7 +30,12 @@ namespace UnityEngine {
 		bool started;
 
 		public void Invoke(string methodName, float time) {
-			invokes.Add((frame + (int)Math.Round(time / 0.02f), this, methodName));
+			invokes.Add((frame + Frames(time), this, methodName));
+		}
+
+		// How many 0.02 s frames make up a time.
+		internal static int Frames(float seconds) {
+			return (int)Math.Round(seconds / 0.02f);
 		}
 
 		internal static void Call(object target, string method, params object[] args) {
