@@ -20,6 +20,10 @@ public class BirdCollision : MonoBehaviour {
 	}
 
 	void OnCollisionEnter2D(Collision2D other){
+		// GameOver disables bgCollider until the level resets: a dead bird's hits don't count.
+		if (!bgCollider.enabled) {
+			return;
+		}
 		if (other.gameObject.name == "Left") {
 			
 			Debug.Log("OnCollisionEnter2D");

@@ -115,11 +115,13 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void OnlySpikesAndObstaclesEndARoundAndTapsAfterDoNotCount() {
-		string[] game = Panel(Play("play", "tap", "hit Score", "hit Bird", "hit ObstacleBottom", "tap"), "game");
+	public void OnlySpikesAndObstaclesEndARoundAndTapsOrHitsAfterDoNotCount() {
+		string[] lines = Play("play", "tap", "hit Score", "hit Bird", "hit ObstacleBottom", "tap", "hit Left", "hit ObstacleTop");
+		string[] game = Panel(lines, "game");
 		Assert.Equal(game[1], game[3]);
 		Assert.NotEqual(game[3], game[4]);
-		Assert.Equal(game[4], game[5]);
+		Assert.Equal(new[] { game[4], game[4], game[4] }, game[5..]);
+		Assert.Single(lines, "sound BirdDie, volume 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("GamesPlayed", 0));
 	}
 
