@@ -12,7 +12,6 @@ public class BirdCollision : MonoBehaviour {
 	public Color[] bgColors;
 	public BoxCollider2D bgCollider;
 	public UILabel scoreLabel;
-	int temp;
 
 	// Use this for initialization
 	void Start () {
@@ -34,10 +33,9 @@ public class BirdCollision : MonoBehaviour {
 			rigidbody2D.AddForce(new Vector2(horizontalSpeed*Gameplay.birdDirection,0),ForceMode2D.Impulse);
 			gameObject.GetComponent<UITexture> ().flip = UITexture.Flip.Horizontally;
 			
-			int temp = Random.Range(0,bgColors.Length);
             Gameover.score += 1;
             scoreLabel.text = Gameover.score.ToString();
-			bgCollider.gameObject.GetComponent<UITexture>().color = bgColors[temp];
+			bgCollider.gameObject.GetComponent<UITexture>().color = bgColors[Random.Range(0,bgColors.Length)];
 			// After the left wall, spikes come out on the right, the side the bird now heads
 			// toward.
 			showRightObstacles();
@@ -49,8 +47,7 @@ public class BirdCollision : MonoBehaviour {
 			Gameplay.birdDirection *= -1;
 			rigidbody2D.AddForce(new Vector2(horizontalSpeed*Gameplay.birdDirection,0),ForceMode2D.Impulse);
 			
-			int temp = Random.Range(0,bgColors.Length);
-			bgCollider.gameObject.GetComponent<UITexture>().color = bgColors[temp];
+			bgCollider.gameObject.GetComponent<UITexture>().color = bgColors[Random.Range(0,bgColors.Length)];
 			showLeftObstacles();
 			Gameover.score += 1;
 			scoreLabel.text = Gameover.score.ToString();
