@@ -57,11 +57,11 @@ public class Gameplay : MonoBehaviour {
 
 	void EndGame(){
 		AdManager.PlayAdcolonyVideoAd ();
-		int tempMax = PlayerPrefs.GetInt ("HighScore", 0);
+		int highScore = PlayerPrefs.GetInt ("HighScore", 0);
 		
 		// The score is read back from label text, so the label must always hold a plain integer,
 		// or Int32.Parse throws.
-		if (System.Int32.Parse(scoreLabel.text) > tempMax) {
+		if (System.Int32.Parse(scoreLabel.text) > highScore) {
 			PlayerPrefs.SetInt("HighScore",System.Int32.Parse(scoreLabel.text));
 		}
 		GameOverPanel.SetActive (true);
