@@ -83,7 +83,7 @@ public class Gameplay : MonoBehaviour {
 		Bird.GetComponent<TweenPosition> ().enabled = true;
 		Bird.GetComponent<TweenRotation>().enabled = true;
 		Bird.GetComponent<UITexture> ().flip = UITexture.Flip.Nothing;
-		scoreLabel.GetComponent<UILabel> ().text = "0";
+		scoreLabel.text = "0";
 		isFirstTime = true;
 		birdDirection= -1f;
 		Gameover.score=0;
