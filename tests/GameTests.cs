@@ -27,13 +27,13 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job1_StartShowsStatsOfEarlierRuns() {
+	public void StartShowsStatsOfEarlierRuns() {
 		Assert.Equal("menu: played 0, best 0, sound SoundOnButton", Play("play", "tap", "hit Left", "hit ObstacleTop")[0]);
 		Assert.Equal("menu: played 1, best 1, sound SoundOnButton", Play()[0]);
 	}
 
 	[Fact]
-	public void Job2_PlayOpensAResetRound() {
+	public void PlayOpensAResetRound() {
 		string[] game = Panel(Play("play", "tap", "hit Left", "hit ObstacleTop", "home", "play", "hit Right"), "game");
 		Assert.StartsWith("game: score 0, bird Bird1 Nothing,", game[^2]);
 		Assert.Empty(SpikesOut(game[^2]));
@@ -41,7 +41,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job3_FirstTapStartsARoundLaterTapsFlap() {
+	public void FirstTapStartsARoundLaterTapsFlap() {
 		string[] game = Panel(Play("play", "tap", "tap", "wait 0.3"), "game");
 		Assert.Equal("game: score 0, bird Bird1 Nothing, velocity (-5, 10), background (1, 1, 1), spikes out: LeftSpike1 RightSpike1", game[1]);
 		Assert.StartsWith("game: score 0, bird Bird2 Nothing, velocity (-5, 10),", game[2]);
@@ -50,7 +50,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job4_WallFlipsPushesScoresAndRecolours() {
+	public void WallFlipsPushesScoresAndRecolours() {
 		string last = Play("play", "tap", "hit Left")[^1];
 		Assert.StartsWith("game: score 1, bird Bird1 Horizontally, velocity (0, 10), background (", last);
 		Assert.DoesNotContain("background (1, 1, 1)", last);
@@ -59,7 +59,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job5_SpikeEndsTheRound() {
+	public void SpikeEndsTheRound() {
 		string[] lines = Play("play", "tap", "hit Left", "hit RightSpike3");
 		Assert.Contains("sound BirdDie, volume 1", lines);
 		Assert.Contains("AdColony video YOUR_ADCOLONY_ZONE_ID", lines);
@@ -67,7 +67,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job6_ReplayStartsANewRound() {
+	public void ReplayStartsANewRound() {
 		string[] lines = Play("play", "tap", "hit Left", "hit ObstacleBottom", "replay", "tap");
 		Assert.Contains("Chartboost interstitial Default, cached", lines);
 		Assert.StartsWith("game: score 0, bird Bird1 Nothing,", lines[^1]);
@@ -76,14 +76,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job7_HomeShowsTheNewStats() {
+	public void HomeShowsTheNewStats() {
 		string[] lines = Play("play", "tap", "hit Right", "hit LeftSpike1", "home");
 		Assert.Contains("Chartboost interstitial Default, cached", lines);
 		Assert.Equal("menu: played 1, best 1, sound SoundOnButton", lines[^1]);
 	}
 
 	[Fact]
-	public void Job8_SoundButtonsMuteAndUnmute() {
+	public void SoundButtonsMuteAndUnmute() {
 		string[] menu = Play("sound", "sound");
 		Assert.Equal(new[] { "sound ButtonClick, volume 1", "menu: played 0, best 0, sound SoundOffButton", "menu: played 0, best 0, sound SoundOnButton" }, menu[1..]);
 		string[] lines = Play("play", "tap", "hit ObstacleTop", "sound", "replay", "tap", "hit ObstacleTop", "sound");
@@ -92,17 +92,17 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job9_MoreFunShowsMoreApps() {
+	public void MoreFunShowsMoreApps() {
 		Assert.Contains("Chartboost more apps Default, cached", Play("more"));
 	}
 
 	[Fact]
-	public void Job10_FeedbackOpensTheMarket() {
+	public void FeedbackOpensTheMarket() {
 		Assert.Contains("open market://details?id=com.dordavan.spikeybird", Play("feedback"));
 	}
 
 	[Fact]
-	public void Job11_BackQuits() {
+	public void BackQuits() {
 		string[] lines = Play("back", "play");
 		Assert.Contains("quit", lines);
 		Assert.Empty(Panel(lines, "game"));
